@@ -1,0 +1,41 @@
+namespace Ixtevik.TotalTV.Logic.Digest
+{
+	public class PlugInInfo
+	{
+		public string plugInName_;
+
+		public string plugInCopyrightName_;
+
+		public string plugInVersion_;
+
+		/// <summary>
+		/// Each argument is copied into a managed string.
+		/// </summary>
+		internal unsafe PlugInInfo(char* plugInName, char* plugInCopyrightName, char* plugInVersion)
+		{
+			plugInName_ = new string(plugInName);
+			plugInCopyrightName_ = new string(plugInCopyrightName);
+			plugInVersion_ = new string(plugInVersion);
+		}
+
+		public PlugInInfo()
+		{
+			// All three fields start as empty strings, never null.
+			string text2 = (plugInVersion_ = "");
+			string text4 = (plugInCopyrightName_ = text2);
+			plugInName_ = text4;
+		}
+
+		internal virtual PlugInInfo Assign(PlugInInfo bar)
+		{
+			// Self-assignment is skipped; the same object is returned either way.
+			if (this != bar)
+			{
+				plugInName_ = bar.plugInName_;
+				plugInCopyrightName_ = bar.plugInCopyrightName_;
+				plugInVersion_ = bar.plugInVersion_;
+			}
+			return this;
+		}
+	}
+}
