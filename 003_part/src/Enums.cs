@@ -181,3 +181,7 @@ public enum DeviceType : int
     Type1 = 1,
     Type0 = 0,
 }
+
+public enum MoveOption : int
+{
+}

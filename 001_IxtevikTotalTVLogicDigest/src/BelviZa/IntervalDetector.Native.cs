@@ -1,0 +1,25 @@
+using System;
+
+/// <summary>
+/// A play range as the native digest detector writes it.
+/// </summary>
+public struct DigestPlayRange
+{
+	public uint begin;
+
+	public uint end;
+}
+
+namespace Ixtevik.TotalTV.Logic.Digest.BelviZa
+{
+	public partial class SetOutputFileMessage
+	{
+		public unsafe int SendMessage(global::IAnalyzerFilter* p0, Guid p1)
+		{
+			fixed (char* outputFileName = outputFileName_)
+			{
+				return ((delegate* unmanaged[Stdcall]<global::IAnalyzerFilter*, Guid*, char*, int>)p0->lpVtbl[3])(p0, &p1, outputFileName);
+			}
+		}
+	}
+}
