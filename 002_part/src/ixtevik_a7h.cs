@@ -59,6 +59,7 @@ public class ixtevik_a7h : IDisposable
                 // must hold.
                 Module1.a(field);
                 Module1.b((void*)field);
+                nativeObject = null;
             }
         }
     }

@@ -55,6 +55,7 @@ public class ixtevik_arq : System.IDisposable {
     // Tear down before freeing the memory.
     Module1.a(offset_1);
     Module1.b((void*)offset_1);
+    nativeObject = null;
   }
 
   public void Dispose() {
