@@ -31,7 +31,7 @@ namespace Ixtevik.TotalTV.Logic.Digest
 		public unsafe object GetPointer()
 		{
 			// Wraps the native interface pointer in a managed object each time it is called.
-			return Marshal.GetObjectForIUnknown((IntPtr)(void*)iAnalyzer_);
+			return Marshal.GetObjectForIUnknown((IntPtr)iAnalyzer_);
 		}
 
 		public AnalyzerPosition GetPosition()

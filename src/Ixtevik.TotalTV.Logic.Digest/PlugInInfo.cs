@@ -21,9 +21,7 @@ namespace Ixtevik.TotalTV.Logic.Digest
 		public PlugInInfo()
 		{
 			// All three fields start as empty strings, never null.
-			string text2 = (plugInVersion_ = "");
-			string text4 = (plugInCopyrightName_ = text2);
-			plugInName_ = text4;
+			plugInName_ = plugInCopyrightName_ = plugInVersion_ = "";
 		}
 
 		internal virtual PlugInInfo Assign(PlugInInfo bar)

@@ -20,8 +20,7 @@ namespace Ixtevik.TotalTV.Logic.Digest.BelviZa
 			audioFilePath_ = audioFilePath;
 			// Level 1 above 15 maps to 255; level 2 above 15 keeps level 1 and uses 15 as the low
 			// nibble. Example: levels 3 and 4 give 3*16+4 = 52.
-			int num = ((genreLevel1 <= 15) ? ((genreLevel2 > 15) ? (genreLevel1 * 16 + 15) : (genreLevel1 * 16 + genreLevel2)) : 255);
-			genre_ = num;
+			genre_ = ((genreLevel1 <= 15) ? ((genreLevel2 > 15) ? (genreLevel1 * 16 + 15) : (genreLevel1 * 16 + genreLevel2)) : 255);
 			playTime_ = playTime;
 		}
 
@@ -33,18 +32,15 @@ namespace Ixtevik.TotalTV.Logic.Digest.BelviZa
 			int result;
 			if (genreLevel1 > 15)
 			{
-				int num = 255;
-				result = num;
+				result = 255;
 			}
 			else if (genreLevel2 > 15)
 			{
-				int num = genreLevel1 * 16 + 15;
-				result = num;
+				result = genreLevel1 * 16 + 15;
 			}
 			else
 			{
-				int num = genreLevel1 * 16 + genreLevel2;
-				result = num;
+				result = genreLevel1 * 16 + genreLevel2;
 			}
 			return result;
 		}
@@ -68,10 +64,8 @@ namespace Ixtevik.TotalTV.Logic.Digest.BelviZa
 
 		internal unsafe DigestRange(DigestPlayRange* rangeNative)
 		{
-			// Reads two consecutive 32-bit values from the native struct: begin at offset 0, end
-			// at offset 4.
-			begin_ = *(uint*)rangeNative;
-			end_ = *(uint*)((byte*)rangeNative + 4);
+			begin_ = rangeNative->begin;
+			end_ = rangeNative->end;
 		}
 	}
 
