@@ -45,12 +45,12 @@ namespace Ixtevik.TotalTV.Logic.Digest
 			if (ptr == null)
 			{
 				// Returned when the native analyzer pointer is null; the message is not sent.
-				return -2147467261;
+				return (int)ResultCode.Pointer;
 			}
 			if (param == null)
 			{
 				// Same code for a null message, checked before SendMessage is called.
-				return -2147467261;
+				return (int)ResultCode.Pointer;
 			}
 			return param.SendMessage(ptr, plugInGuid);
 		}
