@@ -73,6 +73,6 @@ namespace Ixtevik.TotalTV.Logic.Digest
 
 	public interface PlugInMessageBase
 	{
-		unsafe int SendMessage(global::IAnalyzerFilter* p0, Guid p1);
+		unsafe int SendMessage(global::IAnalyzerFilter* analyzer, Guid plugInGuid);
 	}
 }

@@ -24,14 +24,14 @@ namespace Ixtevik.TotalTV.Logic.Digest
 			plugInName_ = plugInCopyrightName_ = plugInVersion_ = "";
 		}
 
-		internal virtual PlugInInfo Assign(PlugInInfo bar)
+		internal virtual PlugInInfo Assign(PlugInInfo other)
 		{
 			// Self-assignment is skipped; the same object is returned either way.
-			if (this != bar)
+			if (this != other)
 			{
-				plugInName_ = bar.plugInName_;
-				plugInCopyrightName_ = bar.plugInCopyrightName_;
-				plugInVersion_ = bar.plugInVersion_;
+				plugInName_ = other.plugInName_;
+				plugInCopyrightName_ = other.plugInCopyrightName_;
+				plugInVersion_ = other.plugInVersion_;
 			}
 			return this;
 		}

@@ -14,11 +14,11 @@ namespace Ixtevik.TotalTV.Logic.Digest.BelviZa
 {
 	public partial class SetOutputFileMessage
 	{
-		public unsafe int SendMessage(global::IAnalyzerFilter* p0, Guid p1)
+		public unsafe int SendMessage(global::IAnalyzerFilter* analyzer, Guid plugInGuid)
 		{
 			fixed (char* outputFileName = outputFileName_)
 			{
-				return ((delegate* unmanaged[Stdcall]<global::IAnalyzerFilter*, Guid*, char*, int>)p0->lpVtbl[3])(p0, &p1, outputFileName);
+				return ((delegate* unmanaged[Stdcall]<global::IAnalyzerFilter*, Guid*, char*, int>)analyzer->lpVtbl[3])(analyzer, &plugInGuid, outputFileName);
 			}
 		}
 	}
